@@ -121,8 +121,9 @@ public static class Program
             score.transform.parent = barrier.transform;
             Set(game, "barrier" + i, Engine.Prefab(barrier));
         }
-        var player = Runner("Player", -5, "Player").AddComponent<PlayerController>();
-        player.gO = GameObject.Find("Player");
+        var playerObject = Runner("Player", -5, "Player");
+        var player = playerObject.AddComponent<PlayerController>();
+        player.gO = playerObject;
         player.good = Popup<Destroy>("Good");
         player.wrong = Popup<Destroy>("Wrong");
         for (var i = 1; i <= 7; i++)
