@@ -87,7 +87,7 @@ public class PlayerController : MonoBehaviour {
         // entries are compared.
         if(nr >= 3) {
 			nr = 0;
-			if (list [0] == convert (order [0]) && list [1] == convert (order [1]) && list [2] == convert (order [2])) {
+			if (r1 != null && list [0] == convert (order [0]) && list [1] == convert (order [1]) && list [2] == convert (order [2])) {
                 // This stops y at 12, where x+y/2 reaches 8 and all seven symbols can appear.
                 if (x + y/2 < 8)
                 {

@@ -149,6 +149,10 @@ public class JobTests
         Assert.Empty(Named("Rune"));
         Assert.True(Player.correct);
         Assert.Equal(1, PlayerController.y);
+        // The same keys again, with the runes gone, are no second success.
+        Type(keys);
+        Assert.Single(Named("Good"));
+        Assert.Equal(1, PlayerController.y);
     }
 
     [Fact]
