@@ -22,8 +22,7 @@ public class CreditsTextController : MonoBehaviour {
         // Both branches run in one frame, so a flip to "down" applies its velocity immediately.
         if (side == "up")
         {
-            Vector3 actualPos = gameObject.transform.position;
-            if (actualPos.y < 2.15f)
+            if (gameObject.transform.position.y < 2.15f)
             {
                 rb.velocity = new Vector3(0f, 0.5f, 0f);
             }

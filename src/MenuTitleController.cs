@@ -26,8 +26,7 @@ public class MenuTitleController : MonoBehaviour
         // Both branches run in one frame, so a flip to "down" applies its velocity immediately.
         if (side == "up")
         {
-            Vector3 actualPos = gameObject.transform.position;
-            if (actualPos.y < 3.45f)
+            if (gameObject.transform.position.y < 3.45f)
             {
                 rb.velocity = new Vector3(0f, 0.5f, 0f);
             }
